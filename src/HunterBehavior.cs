@@ -37,7 +37,7 @@ public class HunterBehavior : MonoBehaviour {
 
 			// mb_CanShoot stays true once set, so shooting is scheduled only once: the first shot
 			// after 1 second, then every 2 seconds.
-			if (_distanceTo <= mf_DistncetoShoot && !mb_CanShoot) {
+			if (_distanceTo <= mf_DistncetoShoot && !mb_CanShoot && m_HunterState != e_HunterState.Die) {
 				mb_CanShoot = true;
 				m_HunterState = e_HunterState.Shoot;
 				InvokeRepeating ("ShootPlayer", 1.0f, 2f);
