@@ -101,12 +101,10 @@ public static class Scene {
 			mlist_Humans.Add (_human.AddComponent<HumanBehaviorHandler> ());
 			mlist_Humans [i].m_HumanState = HumanBehaviorHandler.e_HumanState.Swim;
 		}
-		scr_Hunter = _mode == "multiplayer" ? null : Make (0, -20).AddComponent<HunterBehavior> ();
-		if (scr_Hunter) {
-			scr_Hunter.gameObject.AddComponent<Animator> ();
-			scr_Hunter.mg_Bullet = Make (0, 0, false);
-			scr_Hunter.mt_BulletPos = scr_Hunter.transform;
-			scr_Hunter.mf_DistncetoShoot = 15;
-		}
+		scr_Hunter = Make (0, -20).AddComponent<HunterBehavior> ();
+		scr_Hunter.gameObject.AddComponent<Animator> ();
+		scr_Hunter.mg_Bullet = Make (0, 0, false);
+		scr_Hunter.mt_BulletPos = scr_Hunter.transform;
+		scr_Hunter.mf_DistncetoShoot = 15;
 	}
 }

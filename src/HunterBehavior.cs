@@ -66,8 +66,11 @@ public class HunterBehavior : MonoBehaviour {
 			iTween.ScaleTo (gameObject, iTween.Hash ("Scale", Vector3.zero, "delay", 1.5f,
 				"time", 0.75f, "easetype", iTween.EaseType.linear));
 
-			// Kills are counted only while the level goal still has hunters left.
-			if (GameManager._instance.scr_LevelInfo.mi_HuntersCount > 0) {
+			// A level counts kills only while its goal still has hunters left.
+			if (StaticVariables.m_GameMode == StaticVariables.e_GameMode.Multiplayer) {
+				AIMultiPlayerSetup._instance._iTargetDoneCount++;
+				InGameUIHandler._instance.UpdateTargetText_Multiplayer ();
+			} else if (GameManager._instance.scr_LevelInfo.mi_HuntersCount > 0) {
 				GameManager._instance.scr_LevelInfo.mi_HuntersCount--;
 				GameManager._instance.scr_LevelInfo.mi_CurrentHunters++;
 				GameManager._instance.scr_LevelInfo._iTargetDoneCount++;

@@ -156,9 +156,8 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Component {
-		Dictionary<string, int> m_Integers = new ();
 		public float speed = 1;
-		public void SetInteger (string name, int value) => m_Integers [name] = value;
+		public void SetInteger (string name, int value) { }
 	}
 
 	public static class Resources {

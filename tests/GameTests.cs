@@ -27,7 +27,8 @@ public class GameTests {
 		Assert.Null (Game.scr_LevelInfo);
 		Assert.Equal ("Kills 0", UI.m_TargetText.text);
 		Scene.mlist_Humans [0].ApplyDamage ();
-		Assert.Equal ("Kills 1", UI.m_TargetText.text);
+		Hunter.ApplyDamage ();
+		Assert.Equal ("Kills 2", UI.m_TargetText.text);
 	}
 
 	[Fact]
