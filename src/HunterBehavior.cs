@@ -26,12 +26,12 @@ public class HunterBehavior : MonoBehaviour {
 
 	void Update () {
 		if (GameManager._instance.mg_CurrentShark) {
-			Vector3 targetPostition = new Vector3 (GameManager._instance.mg_CurrentShark.transform.position.x, 
+			Vector3 targetPosition = new Vector3 (GameManager._instance.mg_CurrentShark.transform.position.x, 
 				                          this.transform.position.y,
 				                          GameManager._instance.mg_CurrentShark.transform.position.z);
 			// The target keeps the hunter's own height, so the hunter only turns around its
 			// vertical axis.
-			this.transform.LookAt (targetPostition);
+			this.transform.LookAt (targetPosition);
 
 			float _distanceTo = Vector3.Distance (transform.position, GameManager._instance.mg_CurrentShark.transform.position);
 
