@@ -53,8 +53,7 @@ public class HumanBehaviorHandler : MonoBehaviour {
 		randomDirection += transform.position;
 		NavMeshHit hit;
 		NavMesh.SamplePosition (randomDirection, out hit, 100, 1);
-		Vector3 finalPosition = hit.position;
-		m_Agent.SetDestination (finalPosition);
+		m_Agent.SetDestination (hit.position);
 	}
 
 	public void ApplyDamage () {

@@ -55,7 +55,7 @@ public class HunterBehavior : MonoBehaviour {
 			// Damage of 4 is applied directly on every shot. The bullet is only spawned for show
 			// and removed after 5 seconds.
 			GameManager._instance.mg_CurrentShark.GetComponent<SharkControlls_New> ().ApplyDamage (4f);
-			Destroy (_bullet.gameObject, 5f);
+			Destroy (_bullet, 5f);
 		}
 	}
 

@@ -84,7 +84,6 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		internal List<Component> m_Components = new ();
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 		public bool activeSelf { get; internal set; } = true;
 
 		public GameObject () {
